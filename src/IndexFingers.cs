@@ -26,7 +26,7 @@ namespace IndexFingers
         [HarmonyPatch(typeof(OpenController), "OnUpdate")]
         public static class ControllerPatch
         {
-            public static Vector2 previousValues, ringsMax, pinkysMax, middleFingerUsage;
+            public static Vector2 previousValues, ringsMax = Vector2.one, pinkysMax = Vector2.one, middleFingerUsage;
 
             public static void Postfix(OpenController __instance)
             {

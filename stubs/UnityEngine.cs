@@ -3,6 +3,7 @@ namespace UnityEngine
 {
     public struct Vector2
     {
+        public static Vector2 one => new() { x = 1, y = 1 };
         public float x, y;
     }
 

@@ -20,7 +20,8 @@ public class IndexFingersTests
     {
         new Harmony("tests").UnpatchAll();
         middleEnabled = closedHandFingerEnabled = movingFingersEnabled = true;
-        previousValues = ringsMax = pinkysMax = middleFingerUsage = default;
+        previousValues = middleFingerUsage = default;
+        ringsMax = pinkysMax = Vector2.one;
         MelonMod.Load(typeof(ControllerPatch).Assembly);
         menu = MenuManager.Categories[^1];
     }
@@ -42,7 +43,7 @@ public class IndexFingersTests
     [Fact]
     public void FingersAreShaped()
     {
-        Frame(LEFT, 1, 1, 1, 1);
+        Assert.Equal(new[] { 0.5f, 0.5f, 0.5f, 0.25f }, Frame(LEFT, 0.5f, 0.25f, 0.5f, 0.5f));
         Assert.Equal(new[] { 0.1f, 0.5f, 0.1f, 0.1f }, Frame(LEFT, 0, 0.25f, 0, 0.3f));
         menu.Elements[1].Toggle();
         Assert.Equal(new[] { 0.5f, 0.25f, 0.5f, 0.5f }, Frame(LEFT, 0.5f, 0.25f, 0.5f, 0.5f));
@@ -56,8 +57,7 @@ public class IndexFingersTests
         Assert.True(closed[3] is >= 0.8f and < 1);
         Assert.Equal(closed, Frame(LEFT, 1, 1, 1, 1));
         menu.Elements[2].Toggle();
-        Frame(LEFT, 1, 0, 1, 1);
-        Assert.Equal(new[] { 1f, 1, 1, 1 }, Frame(LEFT, 1, 1, 1, 1));
+        Assert.Equal(new[] { 1f, 1, 1, 1 }, Frame(RIGHT, 1, 1, 1, 1));
     }
 
     [Fact]
