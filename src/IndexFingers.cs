@@ -30,8 +30,8 @@ namespace IndexFingers
 
             public static void Postfix(OpenController __instance)
             {
-                bool handed = __instance.handedness == Handedness.LEFT;
-                if (handed)
+                bool isLeft = __instance.handedness == Handedness.LEFT;
+                if (isLeft)
                 {
                     if(previousValues.x != 1f && __instance._processedMiddle == 1f)
                     {
@@ -76,9 +76,9 @@ namespace IndexFingers
                     previousValues.y = __instance._processedMiddle;
                 }
 
-                float maxRing     = handed ? ringsMax.x : ringsMax.y;
-                float maxPinky    = handed ? pinkysMax.x : pinkysMax.y;
-                float middleMax   = (handed ? middleFingerUsage.x == 1 : middleFingerUsage.y == 1) ? middleEnabled ? 0.1f : 1 : 1;
+                float maxRing     = isLeft ? ringsMax.x : ringsMax.y;
+                float maxPinky    = isLeft ? pinkysMax.x : pinkysMax.y;
+                float middleMax   = (isLeft ? middleFingerUsage.x == 1 : middleFingerUsage.y == 1) ? middleEnabled ? 0.1f : 1 : 1;
 
                 __instance._processedMiddle = movingFingersEnabled ? Mathf.Clamp(Mathf.Sqrt(__instance._processedMiddle),0.1f,middleMax) : Mathf.Clamp(__instance._processedMiddle,0.1f,middleMax);
                 __instance._processedIndex  = Mathf.Clamp(__instance._processedIndex, 0.1f, 1f);
